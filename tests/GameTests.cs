@@ -210,7 +210,6 @@ public class GameTests
 		Put(c, 1, 53, 40);
 		Host.Do("wait 0.1");
 		Assert.Equal(new[] { 2, 2, 1 }, new[] { a.pMode, b.pMode, c.pMode });
-		game.diceNo = 2;
 		Assert.False(c.CanIMove(2, 1));
 		Assert.True(c.CanIMove(1, 1));
 		Assert.False(c.CanIMove(4, 1));
