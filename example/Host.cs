@@ -34,8 +34,7 @@ public static class Host
 			return;
 		}
 		if(w.Length == 3 && w[0] == "click" && float.TryParse(w[1], out x) && float.TryParse(w[2], out y))Engine.Click(x, y);
-		else if(w.Length == 2 && w[0] == "click" && GameObject.Find(w[1]) != null)Engine.Click(GameObject.Find(w[1]));
-		else if(w.Length == 3 && w[0] == "click" && int.TryParse(w[2], out int n) && n >= 1 && n <= GameObject.FindGameObjectsWithTag(w[1]).Length)Engine.Click(GameObject.FindGameObjectsWithTag(w[1])[n - 1]);
+		else if(w.Length > 1 && w[0] == "click" && Target(w) is GameObject target)Engine.Click(target);
 		else
 		{
 			Console.WriteLine("commands: click X Y | click NAME | click TAG N | wait S");
@@ -46,6 +45,13 @@ public static class Host
 		Engine.Frame();
 	}
 
+	// The object named in click NAME, or the N-th with the tag in click TAG N.
+	static GameObject Target (string[] w)
+	{
+		if(w.Length == 2)return GameObject.Find(w[1]);
+		return w.Length == 3 && int.TryParse(w[2], out int n) && n >= 1 ? GameObject.FindGameObjectsWithTag(w[1]).Skip(n - 1).FirstOrDefault() : null;
+	}
+
 	// What the screen shows: the GUI of the last frame and, on the board, each active player's fields (0 = at base).
 	public static string Show ()
 	{
@@ -53,9 +59,10 @@ public static class Host
 		GameObject board = GameObject.Find("game");
 		if(board != null)
 		{
+			int[] players = board.GetComponent<game>().players;
 			for(int p = 1; p <= 4; p++)
 			{
-				if(board.GetComponent<game>().players[p] > 0)text += "\nP" + p + ": " + string.Join(" ", GameObject.FindGameObjectsWithTag("P" + p).Select(o => o.GetComponent<piece1>().cField));
+				if(players[p] > 0)text += "\nP" + p + ": " + string.Join(" ", GameObject.FindGameObjectsWithTag("P" + p).Select(o => o.GetComponent<piece1>().cField));
 			}
 			text += "\nturn " + game.turn + ", dice " + game.diceNo + ", winner " + game.winner;
 		}
