@@ -20,7 +20,7 @@ public class CPU : MonoBehaviour
 	}
 
 	public void  Update (){
-		if(game.gameMode == 4 && game.winner == 0 && gameScript.players[game.turn] == 2 && isThrow == false){
+		if(game.gameMode == (int)Mode.dice && game.winner == 0 && gameScript.players[game.turn] == (int)Player.cpu && isThrow == false){
 			if(counter < throwDelay){
 				counter += 1 * Time.deltaTime;
 			}
@@ -31,7 +31,7 @@ public class CPU : MonoBehaviour
 			}
 		}
 
-		if(game.gameMode == 3 && gameScript.players[game.turn] == 2 && isSelect == false)
+		if(game.gameMode == (int)Mode.select && gameScript.players[game.turn] == (int)Player.cpu && isSelect == false)
 		{
 			if(counter < selectDelay){
 				counter += 1 * Time.deltaTime;
@@ -52,7 +52,7 @@ public class CPU : MonoBehaviour
 		int piece = 0;
 
 		if(game.turn == 1){
-			if(gameScript.players[1] == 2){
+			if(gameScript.players[1] == (int)Player.cpu){
 				for(i = 0; i < 4; i++){
 					score[i] = GetPieceScore(gameScript.p1pieces[i]);
 				}
@@ -68,7 +68,7 @@ public class CPU : MonoBehaviour
 			}
 		}
 		else if(game.turn == 2){
-			if(gameScript.players[2] == 2){
+			if(gameScript.players[2] == (int)Player.cpu){
 				for(i = 0; i < 4; i++){
 					score[i] = GetPieceScore(gameScript.p2pieces[i]);
 				}
@@ -84,7 +84,7 @@ public class CPU : MonoBehaviour
 			}
 		}
 		else if(game.turn == 3){
-			if(gameScript.players[3] == 2){
+			if(gameScript.players[3] == (int)Player.cpu){
 				for(i = 0; i < 4; i++){
 					score[i] = GetPieceScore(gameScript.p3pieces[i]);
 				}
@@ -100,7 +100,7 @@ public class CPU : MonoBehaviour
 			}
 		}
 		else if(game.turn == 4){
-			if(gameScript.players[4] == 2){
+			if(gameScript.players[4] == (int)Player.cpu){
 				for(i = 0; i < 4; i++){
 					score[i] = GetPieceScore(gameScript.p4pieces[i]);
 				}
@@ -130,9 +130,9 @@ public class CPU : MonoBehaviour
 	
 		pMode = pScript.pMode;
 		
-		if(pMode == 2){ return 0;}
+		if(pMode == (int)PieceMode.pack){ return 0;}
 		
-		else if(pMode == 0 && game.diceNo == 6){
+		else if(pMode == (int)PieceMode.@base && game.diceNo == 6){
 			nextField = pScript.sField;
 			if(game.f[nextField] != game.turn){
 				myScore += newPiece;
@@ -142,9 +142,9 @@ public class CPU : MonoBehaviour
 			}
 		}
 		
-		else if(pMode == 0 && game.diceNo != 6){ return 0;}
+		else if(pMode == (int)PieceMode.@base && game.diceNo != 6){ return 0;}
 		
-		if(pMode == 1){	
+		if(pMode == (int)PieceMode.ingame){	
 			move = pScript.CanCPUMove();
 			if(move == true){
 				myScore += 100;

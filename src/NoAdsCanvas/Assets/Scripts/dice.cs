@@ -34,7 +34,7 @@ public class dice : MonoBehaviour
 	
 	public void OnMouseUp()
 	{
-		if(game.gameMode == 4 && game.winner == 0 && gameScript.players[game.turn] == 1 && count == false)
+		if(game.gameMode == (int)Mode.dice && game.winner == 0 && gameScript.players[game.turn] == (int)Player.human && count == false)
 		{
 			drop = Random.Range(1,7);
 			count = true;
@@ -84,7 +84,7 @@ public class dice : MonoBehaviour
 		move = CheckForMove();
 		if(move == true)
 		{
-			game.gameMode = 3;
+			game.gameMode = (int)Mode.select;
 			cpuScript.isSelect = false;
 		}
 		else

@@ -68,7 +68,7 @@ public class game : MonoBehaviour
 		
 		CheckThrowNo(turn);
 		
-		gameMode = 4;
+		gameMode = (int)Mode.dice;
 		
 		cpuScript.isThrow = false;
 		cpuScript.isSelect = false;
@@ -94,7 +94,7 @@ public class game : MonoBehaviour
 	{
 		int i;
 		Vector3 pos;
-		if(players[1] == 1 || players[1] == 2)
+		if(players[1] == (int)Player.human || players[1] == (int)Player.cpu)
 		{
 			p1pieces = new GameObject[4];
 			for(i = 1; i <= 4; i++)
@@ -107,7 +107,7 @@ public class game : MonoBehaviour
 				Pl1.GetComponent<piece1>().baseField = i;
 			}
 		}
-		if(players[2] == 1 || players[2] == 2)
+		if(players[2] == (int)Player.human || players[2] == (int)Player.cpu)
 		{
 			p2pieces = new GameObject[4];
 			for(i = 1; i <= 4; i++)
@@ -119,7 +119,7 @@ public class game : MonoBehaviour
 				Pl2.GetComponent<piece1>().baseField = i;
 			}
 		}
-		if(players[3] == 1 || players[3] == 2)
+		if(players[3] == (int)Player.human || players[3] == (int)Player.cpu)
 		{
 			p3pieces = new GameObject[4];
 			for(i = 1; i <= 4; i++)
@@ -131,7 +131,7 @@ public class game : MonoBehaviour
 				Pl3.GetComponent<piece1>().baseField=i;
 			}
 		}
-		if(players[4] == 1 || players[4] == 2)
+		if(players[4] == (int)Player.human || players[4] == (int)Player.cpu)
 		{
 			p4pieces = new GameObject[4];
 			for(i = 1; i <= 4; i++)
@@ -149,7 +149,7 @@ public class game : MonoBehaviour
 	{
 		if(diceNo == 6)
 		{
-			gameMode = 4;
+			gameMode = (int)Mode.dice;
 			cpuScript.isThrow = false;
 			cpuScript.isSelect = false;
 			throwNo = 1;
@@ -157,7 +157,7 @@ public class game : MonoBehaviour
 		else
 		{
 			ChangePlayer();
-			gameMode = 4;
+			gameMode = (int)Mode.dice;
 			cpuScript.isThrow = false;
 			cpuScript.isSelect = false;
 		}
@@ -171,14 +171,14 @@ public class game : MonoBehaviour
 			count = turn;
 			count = count + i;
 			if(count > 4) count = count - 4;
-			if(players[count] == 1 || players[count] == 2)
+			if(players[count] == (int)Player.human || players[count] == (int)Player.cpu)
 			{
 				turn = count;
 				CheckThrowNo(count);
 				break;
 			}
 		}
-		gameMode = 4;
+		gameMode = (int)Mode.dice;
 		cpuScript.isThrow = false;
 		cpuScript.isSelect = false;
 	}
@@ -207,7 +207,7 @@ public class game : MonoBehaviour
 		foreach(GameObject ua in myObj)
 		{
 			pMode = ua.GetComponent<piece1>().pMode;
-			if(pMode == 1){
+			if(pMode == (int)PieceMode.ingame){
 				myPos ++;
 			}
 

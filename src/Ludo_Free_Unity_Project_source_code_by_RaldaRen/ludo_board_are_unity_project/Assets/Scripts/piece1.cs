@@ -34,7 +34,7 @@ public class piece1 : MonoBehaviour{
 		cpuScript = GameObject.Find ("CPU").GetComponent<CPU>();
 	}
 	public virtual void Update (){
-		if(nearHome && pMode == 1){
+		if(nearHome && pMode == (int)PieceMode.ingame){
 			int lastF;
 			int clearF = 0;
 			lastF = fieldLimit - cField;
@@ -43,35 +43,35 @@ public class piece1 : MonoBehaviour{
 					if(game.f[cField+i]==0)clearF+=1;
 				}
 			}
-			if(clearF==0)pMode=2;
+			if(clearF==0)pMode=(int)PieceMode.pack;
 		}
 		if(road>=roadLimit)nearHome = true;
 		if(moving)MovePiece(toEatP, toEatF);
 	}
 	public virtual void OnMouseUp(){	
-		if(game.gameMode == 3 && game.winner==0){	
+		if(game.gameMode == (int)Mode.select && game.winner==0){	
 			string tagName = gameObject.tag; 
 			if(tagName == "P1"){
-				if(game.turn == 1 && gameScript.players[1]==1){
+				if(game.turn == 1 && gameScript.players[1]==(int)Player.human){
 					Click(game.turn);
 				}
 			}else if(tagName == "P2"){
-				if(game.turn == 2 && gameScript.players[2]==1){
+				if(game.turn == 2 && gameScript.players[2]==(int)Player.human){
 					Click(game.turn);
 				}
 			}else if(tagName == "P3"){
-				if(game.turn == 3 && gameScript.players[3]==1){
+				if(game.turn == 3 && gameScript.players[3]==(int)Player.human){
 					Click(game.turn);
 				}
 			}else if(tagName == "P4"){
-				if(game.turn == 4 && gameScript.players[4]==1){
+				if(game.turn == 4 && gameScript.players[4]==(int)Player.human){
 					Click (game.turn);
 				}
 			}
 		}	
 	}
 	public virtual void Click(int p){
-		if(pMode == 1){
+		if(pMode == (int)PieceMode.ingame){
 			if(!nearHome){
 				int tField = GetTargetField(cField, game.diceNo);
 				if(game.f[tField] != p){
@@ -86,7 +86,7 @@ public class piece1 : MonoBehaviour{
 						bool flag = CheckForMove();
 						if(flag)return;
 						moving = false;
-						game.gameMode = 4;
+						game.gameMode = (int)Mode.dice;
 						cpuScript.isThrow = false;
 						cpuScript.isSelect = false;
 						game.throwNo = 1;
@@ -100,7 +100,7 @@ public class piece1 : MonoBehaviour{
 					MakeMoveList();
 				}
 			}
-		}if(game.diceNo==6 && pMode == 0 && game.f[sField] != game.turn){
+		}if(game.diceNo==6 && pMode == (int)PieceMode.@base && game.f[sField] != game.turn){
 			int temp = game.turn;
 			Vector3 temp2 = default(Vector3);
 			if(temp==1){
@@ -113,7 +113,7 @@ public class piece1 : MonoBehaviour{
 				temp2 = GameObject.FindWithTag("43").transform.position;
 			};
 			transform.position = temp2;
-			pMode= 1;
+			pMode= (int)PieceMode.ingame;
 			cField=sField;
 			if (game.f[sField]!=0 && game.f[sField]!=game.turn){
 				toEatP = game.f[sField];
@@ -143,7 +143,7 @@ public class piece1 : MonoBehaviour{
 	public virtual void ChangePlayMode(){
 		cpuScript.isThrow = false;
 		cpuScript.isSelect = false;
-		game.gameMode = 4;
+		game.gameMode = (int)Mode.dice;
 		game.throwNo = 1;
 	}
 	public virtual void MakeMoveList(){
@@ -167,7 +167,7 @@ public class piece1 : MonoBehaviour{
 		game.f[cField] = 0;
 		game.f[temp] = game.turn;
 		cField = temp;
-		game.gameMode = 2;
+		game.gameMode = (int)Mode.move;
 		moving = true;
 	}
 	public virtual void CreateMoveList(){
@@ -198,14 +198,14 @@ public class piece1 : MonoBehaviour{
 	public virtual bool CanIMove(int dc, int p){
 		int tField;
 		bool cm = false;
-		if(pMode == 0){
+		if(pMode == (int)PieceMode.@base){
 			if(dc == 6){
 				if(game.f[sField] != p){
 					cm = true;
 				}
 			}else cm = false;
 		}		
-		if(pMode == 1){
+		if(pMode == (int)PieceMode.ingame){
 			tField = cField + dc;
 			if(!nearHome){
 				int temp;
@@ -221,7 +221,7 @@ public class piece1 : MonoBehaviour{
 				}else cm = false;
 			}
 		}
-		if(pMode == 2){
+		if(pMode == (int)PieceMode.pack){
 			cm = false;
 		}
 		return cm;		
@@ -265,7 +265,7 @@ public class piece1 : MonoBehaviour{
 				ua.GetComponent<piece1>().cField = 0;
 				ua.GetComponent<piece1>().road = 0;
 				ua.GetComponent<piece1>().nearHome = false;
-				ua.GetComponent<piece1>().pMode = 0;
+				ua.GetComponent<piece1>().pMode = (int)PieceMode.@base;
 
 				int temp;
 				string tmp2 = null;
@@ -290,7 +290,7 @@ public class piece1 : MonoBehaviour{
 		if(game.diceNo == 6 ){ 
 			moving = false;
 			game.throwNo = 1;
-			game.gameMode = 4;
+			game.gameMode = (int)Mode.dice;
 			cpuScript.isThrow = false;
 			cpuScript.isSelect = false;
 		}else ChangePlayer();
@@ -301,13 +301,13 @@ public class piece1 : MonoBehaviour{
 			p = game.turn;
 			p+=i;
 			if(p>4)p-=4;
-			if(gameScript.players[p] == 1 || gameScript.players[p] == 2){
+			if(gameScript.players[p] == (int)Player.human || gameScript.players[p] == (int)Player.cpu){
 				game.turn = p;
 				CheckThrowNo(p);
 				break;
 			}
 		}
-		game.gameMode = 4;
+		game.gameMode = (int)Mode.dice;
 		cpuScript.isThrow = false;
 		cpuScript.isSelect = false;
 	}
@@ -325,7 +325,7 @@ public class piece1 : MonoBehaviour{
 		foreach (GameObject ua in ewps) {
 			int temp;
 			temp = ua.GetComponent<piece1>().pMode;
-			if(temp==1)count++;
+			if(temp==(int)PieceMode.ingame)count++;
 		}
 		if(count==0) game.throwNo= 3; else game.throwNo= 1; 					
 	}

@@ -21,10 +21,10 @@ public class setup : MonoBehaviour {
 	public virtual void Awake () {
 		DontDestroyOnLoad(gameObject);
 		gTurn=0;
-		p1set = 1;
-		p2set = 2;
-		p3set = 0;
-		p4set = 0;
+		p1set = (int)Player.human;
+		p2set = (int)Player.cpu;
+		p3set = (int)Player.off;
+		p4set = (int)Player.off;
 	}
 	public virtual void Start(){
 		Resources.UnloadUnusedAssets();
