@@ -134,9 +134,9 @@ public class dice : MonoBehaviour
 		myObj = GameObject.FindGameObjectsWithTag(theTag);
 		bool move;
 		//loop through the array
-		foreach(GameObject ua in myObj)
+		foreach(GameObject piece in myObj)
 		{
-			move = ua.GetComponent<piece1>().CanIMove(drop, player); //call the function CanIMove() with the dicevalue and the player as parameters on the script "piece1" of each object
+			move = piece.GetComponent<piece1>().CanIMove(drop, player); //call the function CanIMove() with the dicevalue and the player as parameters on the script "piece1" of each object
 			if(move == true){
 				return true;
 			}

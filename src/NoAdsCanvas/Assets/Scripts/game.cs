@@ -204,9 +204,9 @@ public class game : MonoBehaviour
 		}
 		GameObject[] myObj = GameObject.FindGameObjectsWithTag(theTag);
 		int pMode;
-		foreach(GameObject ua in myObj)
+		foreach(GameObject piece in myObj)
 		{
-			pMode = ua.GetComponent<piece1>().pMode;
+			pMode = piece.GetComponent<piece1>().pMode;
 			if(pMode == (int)PieceMode.ingame){
 				myPos ++;
 			}

@@ -256,21 +256,18 @@ public class piece1 : MonoBehaviour{
 			case 3:	player = "P3"; break;
 			case 4:	player = "P4"; break;
 		}
-		GameObject[] ewps = null;
-		ewps = GameObject.FindGameObjectsWithTag(player);
-		foreach (GameObject ua in ewps) {
-			int tmp;
-			tmp = ua.GetComponent<piece1>().cField;
-			if(tmp == b){
-				ua.GetComponent<piece1>().cField = 0;
-				ua.GetComponent<piece1>().road = 0;
-				ua.GetComponent<piece1>().nearHome = false;
-				ua.GetComponent<piece1>().pMode = (int)PieceMode.@base;
+		GameObject[] pieces = GameObject.FindGameObjectsWithTag(player);
+		foreach (GameObject piece in pieces) {
+			if(piece.GetComponent<piece1>().cField == b){
+				piece.GetComponent<piece1>().cField = 0;
+				piece.GetComponent<piece1>().road = 0;
+				piece.GetComponent<piece1>().nearHome = false;
+				piece.GetComponent<piece1>().pMode = (int)PieceMode.@base;
 
 				int temp;
 				string tmp2 = null;
 				Vector3 tmp3;
-				temp = ua.GetComponent<piece1>().baseField;
+				temp = piece.GetComponent<piece1>().baseField;
 				switch(a){
 					case 1: tmp2 = gameScript.p1base[temp]; break;
 					case 2: tmp2 = gameScript.p2base[temp]; break;
@@ -278,7 +275,7 @@ public class piece1 : MonoBehaviour{
 					case 4: tmp2 = gameScript.p4base[temp]; break;
 				}				
 				tmp3 = GameObject.Find(""+tmp2).transform.position;
-				ua.transform.position = tmp3;
+				piece.transform.position = tmp3;
 				toEatP =0;
 				toEatF =0;
 				break;
@@ -320,27 +317,24 @@ public class piece1 : MonoBehaviour{
 			case 3:	player = "P3"; break;
 			case 4:	player = "P4"; break;
 		}
-		GameObject[] ewps = null;
-		ewps = GameObject.FindGameObjectsWithTag(player);
-		foreach (GameObject ua in ewps) {
-			int temp;
-			temp = ua.GetComponent<piece1>().pMode;
-			if(temp==(int)PieceMode.ingame)count++;
+		GameObject[] pieces = GameObject.FindGameObjectsWithTag(player);
+		foreach (GameObject piece in pieces) {
+			if(piece.GetComponent<piece1>().pMode == (int)PieceMode.ingame)count++;
 		}
 		if(count==0) game.throwNo= 3; else game.throwNo= 1; 					
 	}
 	public virtual bool CheckForMove(){
 		int player = 0;
-		GameObject[] ewps = null;
+		GameObject[] pieces = null;
 		switch(game.turn){
-			case 1: ewps = GameObject.FindGameObjectsWithTag("P1"); player = 1; break;
-			case 2: ewps = GameObject.FindGameObjectsWithTag("P2"); player = 2; break;
-			case 3: ewps = GameObject.FindGameObjectsWithTag("P3"); player = 3; break;
-			case 4: ewps = GameObject.FindGameObjectsWithTag("P4"); player = 4; break;
+			case 1: pieces = GameObject.FindGameObjectsWithTag("P1"); player = 1; break;
+			case 2: pieces = GameObject.FindGameObjectsWithTag("P2"); player = 2; break;
+			case 3: pieces = GameObject.FindGameObjectsWithTag("P3"); player = 3; break;
+			case 4: pieces = GameObject.FindGameObjectsWithTag("P4"); player = 4; break;
 		}
 		bool cm; 
-		foreach (GameObject ua in ewps) {
-			cm = ua.GetComponent<piece1>().CanIMove(game.diceNo, player);
+		foreach (GameObject piece in pieces) {
+			cm = piece.GetComponent<piece1>().CanIMove(game.diceNo, player);
 			if(cm)return true;
 		}
 		return false;
