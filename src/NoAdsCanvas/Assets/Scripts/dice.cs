@@ -17,8 +17,7 @@ public class dice : MonoBehaviour
 	
 	public void Update ()
 	{
-		var isStart = true;
-		if(count == isStart)
+		if(count)
 		{
 			counter += 10 * Time.deltaTime;
 			transform.Rotate(1000 * Time.deltaTime, 1000 * Time.deltaTime, 1000 * Time.deltaTime);

@@ -125,14 +125,13 @@ public class piece1 : MonoBehaviour{
 		}
 	}
 	public virtual int GetTargetField(int a, int b){
-		bool s = true; 
 		int tField = 0;
 		bool pass = false;
 		bool check;
 		for(int i = 1; i<=b; i++){
 			tField = a+i;					
 			check = CheckField(tField);
-			if(check==s){
+			if(check){
 				tField+=4;
 				pass = true;
 			}else if(!check) if(pass)tField+=4;
@@ -171,18 +170,17 @@ public class piece1 : MonoBehaviour{
 		moving = true;
 	}
 	public virtual void CreateMoveList(){
-		bool check = true; 
-		bool check2;
+		bool check;
 		int tField;
 		bool pass = false;
 		FL= new Array();
 		for(int i = 1; i<=game.diceNo; i++){ 
 			tField = cField + i;
-			check2 = CheckField(tField);
-			if(check2==check){
+			check = CheckField(tField);
+			if(check){
 				tField+=4;
 				pass = true;
-			}else if(!check2) if(pass)tField+=4;
+			}else if(!check) if(pass)tField+=4;
 			if(tField>56)tField-=56; 
 			FL.Add(tField);
 		}
