@@ -165,16 +165,16 @@ public class game : MonoBehaviour
 	
 	public void ChangePlayer ()
 	{
-		int count;
+		int player;
 		for(int i = 1; i < 5; i ++)
 		{
-			count = turn;
-			count = count + i;
-			if(count > 4) count = count - 4;
-			if(players[count] == (int)Player.human || players[count] == (int)Player.cpu)
+			player = turn;
+			player = player + i;
+			if(player > 4) player = player - 4;
+			if(players[player] == (int)Player.human || players[player] == (int)Player.cpu)
 			{
-				turn = count;
-				CheckThrowNo(count);
+				turn = player;
+				CheckThrowNo(player);
 				break;
 			}
 		}
