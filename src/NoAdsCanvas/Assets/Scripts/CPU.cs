@@ -22,7 +22,7 @@ public class CPU : MonoBehaviour
 	public void  Update (){
 		if(game.gameMode == (int)Mode.dice && game.winner == 0 && gameScript.players[game.turn] == (int)Player.cpu && isThrow == false){
 			if(counter < throwDelay){
-				counter += 1 * Time.deltaTime;
+				counter += Time.deltaTime;
 			}
 			else{
 				counter = 0;
@@ -34,7 +34,7 @@ public class CPU : MonoBehaviour
 		if(game.gameMode == (int)Mode.select && gameScript.players[game.turn] == (int)Player.cpu && isSelect == false)
 		{
 			if(counter < selectDelay){
-				counter += 1 * Time.deltaTime;
+				counter += Time.deltaTime;
 			}
 			else{
 				counter = 0;
