@@ -101,15 +101,14 @@ public class piece1 : MonoBehaviour{
 				}
 			}
 		}if(game.diceNo==6 && pMode == (int)PieceMode.@base && game.f[sField] != game.turn){
-			int temp = game.turn;
 			Vector3 temp2 = default(Vector3);
-			if(temp==1){
+			if(game.turn==1){
 				temp2 = GameObject.FindWithTag("1").transform.position;
-			}else if(temp==2){
+			}else if(game.turn==2){
 				temp2 = GameObject.FindWithTag("15").transform.position;
-			}else if(temp==3){
+			}else if(game.turn==3){
 				temp2 = GameObject.FindWithTag("29").transform.position;
-			}else if(temp==4){
+			}else if(game.turn==4){
 				temp2 = GameObject.FindWithTag("43").transform.position;
 			};
 			transform.position = temp2;
